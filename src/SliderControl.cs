@@ -153,7 +153,7 @@ namespace SmoothSlider
             if (scrollViewers != null && scrollProvider != null && scrollProvider.HorizontallyScrollable)
             {
                 double scrollWidth = _listBox.ActualWidth * 100 / scrollProvider.HorizontalViewSize;
-                int cout = Convert.ToInt32((_listBox.ActualWidth) / (scrollWidth / Items.Count));
+                int cout = Convert.ToInt32(Math.Floor((_listBox.ActualWidth) / (scrollWidth / Items.Count)));
                 if (scrollViewers != null)
                 {
                     sv = scrollViewers.FirstOrDefault();
