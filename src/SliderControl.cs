@@ -69,7 +69,6 @@ namespace SmoothSlider
         public SliderControl()
         {
             DefaultStyleKey = typeof(SliderControl);
-            DataContext = this;
         }
 
         public override void OnApplyTemplate()

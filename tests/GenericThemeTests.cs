@@ -31,6 +31,11 @@ namespace SmoothSlider.Tests
             Assert.Equal("ListBox", parts["HorizontalListbox"]);
             Assert.Equal("Path", parts["btnNext"]);
             Assert.Equal("Path", parts["btnPrevious"]);
+
+            // The control leaves its DataContext to the page, so the ListBox takes Items from the control itself
+            var listBox = template.Descendants(presentation + "ListBox").Single();
+            Assert.Equal("{Binding Items, RelativeSource={RelativeSource TemplatedParent}}", (string)listBox.Attribute("ItemsSource"));
+            Assert.Equal("{Binding ListBoxDataTemplate, RelativeSource={RelativeSource TemplatedParent}}", (string)listBox.Attribute("ItemTemplate"));
         }
     }
 }
