@@ -84,9 +84,9 @@ namespace SmoothSlider
 
         private void GetTemplateChildren()
         {
-            btnPrevious = GetTemplateChild("btnPrevious") as Path;
-            btnNext = GetTemplateChild("btnNext") as Path;
-            _listBox = GetTemplateChild("HorizontalListbox") as ListBox;
+            btnPrevious = GetTemplateChild(HorizontalListboxWithNextPreviousTemplateParts.PreviousButton) as Path;
+            btnNext = GetTemplateChild(HorizontalListboxWithNextPreviousTemplateParts.NextButton) as Path;
+            _listBox = GetTemplateChild(HorizontalListboxWithNextPreviousTemplateParts.HorizontalListbox) as ListBox;
             btnPrevious.MouseLeftButtonUp += new MouseButtonEventHandler(btnprevious_MouseLeftButtonUp);
             btnNext.MouseLeftButtonUp += new MouseButtonEventHandler(btnNext_MouseLeftButtonUp);
             _listBox.SelectionChanged += new SelectionChangedEventHandler(listBoxitems_SelectionChanged);
