@@ -35,7 +35,6 @@ namespace SmoothSlider
 
         private static void OnItemsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var SliderControl = d as SliderControl;
             var newPhotos = (ObservableCollection<SliderItem>)e.NewValue;
 
             if (e.OldValue != null)
@@ -46,8 +45,7 @@ namespace SmoothSlider
             }
             if (newPhotos != null)
             {
-                var observableCollection = (ObservableCollection<SliderItem>)e.NewValue;
-                observableCollection.CollectionChanged += Items_CollectionChanged;
+                newPhotos.CollectionChanged += Items_CollectionChanged;
             }
         }
 
@@ -107,7 +105,7 @@ namespace SmoothSlider
 
         void btnNext_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            ScrollViewer sv = new ScrollViewer();
+            ScrollViewer sv;
             var scrollViewers = _listBox.Descendents().OfType<ScrollViewer>();
             IScrollProvider scrollProvider = GetScrollProvider(_listBox);
 
@@ -137,13 +135,13 @@ namespace SmoothSlider
         {
             lstbox.UpdateLayout();
             AutomationPeer peer = FrameworkElementAutomationPeer.FromElement(lstbox) ??
-                        FrameworkElementAutomationPeer.CreatePeerForElement((UIElement)lstbox);
+                        FrameworkElementAutomationPeer.CreatePeerForElement(lstbox);
             return peer.GetPattern(PatternInterface.Scroll) as IScrollProvider;
         }
 
         void btnprevious_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            ScrollViewer sv = new ScrollViewer();
+            ScrollViewer sv;
 
 
             var scrollViewers = _listBox.Descendents().OfType<ScrollViewer>();
