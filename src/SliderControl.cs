@@ -85,7 +85,7 @@ namespace SmoothSlider
             btnPrevious = GetTemplateChild(HorizontalListboxWithNextPreviousTemplateParts.PreviousButton) as Path;
             btnNext = GetTemplateChild(HorizontalListboxWithNextPreviousTemplateParts.NextButton) as Path;
             _listBox = GetTemplateChild(HorizontalListboxWithNextPreviousTemplateParts.HorizontalListbox) as ListBox;
-            btnPrevious.MouseLeftButtonUp += new MouseButtonEventHandler(btnprevious_MouseLeftButtonUp);
+            btnPrevious.MouseLeftButtonUp += new MouseButtonEventHandler(btnPrevious_MouseLeftButtonUp);
             btnNext.MouseLeftButtonUp += new MouseButtonEventHandler(btnNext_MouseLeftButtonUp);
             _listBox.SelectionChanged += new SelectionChangedEventHandler(listBoxitems_SelectionChanged);
             _listBox.SizeChanged += new SizeChangedEventHandler(listBoxitems_SizeChanged);
@@ -112,11 +112,11 @@ namespace SmoothSlider
             if (scrollViewers != null && scrollProvider != null && scrollProvider.HorizontallyScrollable)
             {
                 double scrollWidth = _listBox.ActualWidth * 100 / scrollProvider.HorizontalViewSize;
-                int cout = Convert.ToInt32(Math.Floor(_listBox.ActualWidth / (scrollWidth / Items.Count)));
+                int count = Convert.ToInt32(Math.Floor(_listBox.ActualWidth / (scrollWidth / Items.Count)));
                 if (scrollViewers != null)
                 {
                     sv = scrollViewers.FirstOrDefault();
-                    double scrollValue = scrollWidth / Items.Count * cout;
+                    double scrollValue = scrollWidth / Items.Count * count;
                     if (sv.HorizontalOffset + scrollValue < scrollWidth)
                     {
                         sv.ScrollToHorizontalOffset(sv.HorizontalOffset + scrollValue);
@@ -139,7 +139,7 @@ namespace SmoothSlider
             return peer.GetPattern(PatternInterface.Scroll) as IScrollProvider;
         }
 
-        void btnprevious_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        void btnPrevious_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             ScrollViewer sv;
 
@@ -150,11 +150,11 @@ namespace SmoothSlider
             if (scrollViewers != null && scrollProvider != null && scrollProvider.HorizontallyScrollable)
             {
                 double scrollWidth = _listBox.ActualWidth * 100 / scrollProvider.HorizontalViewSize;
-                int cout = Convert.ToInt32(Math.Floor((_listBox.ActualWidth) / (scrollWidth / Items.Count)));
+                int count = Convert.ToInt32(Math.Floor((_listBox.ActualWidth) / (scrollWidth / Items.Count)));
                 if (scrollViewers != null)
                 {
                     sv = scrollViewers.FirstOrDefault();
-                    double scrollValue = scrollWidth / Items.Count * cout;
+                    double scrollValue = scrollWidth / Items.Count * count;
                     if (sv.HorizontalOffset - scrollValue > 0)
                     {
                         sv.ScrollToHorizontalOffset(sv.HorizontalOffset - scrollValue);
