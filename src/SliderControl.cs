@@ -6,6 +6,7 @@ namespace SmoothSlider
     using System.ComponentModel;
     using System.Linq;
     using System.Windows;
+    using System.Windows.Automation;
     using System.Windows.Automation.Peers;
     using System.Windows.Automation.Provider;
     using System.Windows.Controls;
@@ -183,7 +184,7 @@ namespace SmoothSlider
                 IScrollProvider provider = GetScrollProvider(_listBox);
                 if (provider != null && provider.HorizontallyScrollable)
                 {
-                    provider.SetScrollPercent(0, -1);
+                    provider.SetScrollPercent(0, ScrollPatternIdentifiers.NoScroll);
                     if (provider.HorizontalViewSize == 100)
                     {
                         btnNext.Opacity = 0.5;
